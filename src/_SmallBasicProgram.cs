@@ -390,6 +390,7 @@ internal sealed class _SmallBasicProgram
 	{
 		if (Primitive.ConvertToBoolean(Controls.LastClickedButton == _SmallBasicProgram.start_game_button2)) {
 			_SmallBasicProgram.play_game = (Primitive)"True";
+			_SmallBasicProgram.settings_shown = (Primitive)"False";
 			Shapes.Remove(_SmallBasicProgram.title_background);
 			Shapes.Remove(_SmallBasicProgram.speed_text);
 			Shapes.Remove(_SmallBasicProgram.slow_speed_text);
@@ -426,6 +427,7 @@ internal sealed class _SmallBasicProgram
 			Controls.Remove(_SmallBasicProgram.main_menu_button);
 			Controls.Remove(_SmallBasicProgram.quit_game_button);
 			_SmallBasicProgram.play_game = (Primitive)"True";
+			_SmallBasicProgram.pause = (Primitive)"False";
 			Sound.PlayBellRing();
 		} else if (Primitive.ConvertToBoolean(Controls.LastClickedButton == _SmallBasicProgram.quit_game_button)) {
 			Program.End();
@@ -463,6 +465,7 @@ internal sealed class _SmallBasicProgram
 				Controls.Remove(_SmallBasicProgram.start_game_button3);
 				Controls.Remove(_SmallBasicProgram.main_menu_button_2);
 			} else {
+				_SmallBasicProgram.settings_shown = (Primitive)"False";
 				Shapes.Remove(_SmallBasicProgram.speed_text);
 				Shapes.Remove(_SmallBasicProgram.slow_speed_text);
 				Shapes.Remove(_SmallBasicProgram.medium_speed_text);
@@ -604,6 +607,7 @@ internal sealed class _SmallBasicProgram
 			Controls.Remove(_SmallBasicProgram.main_menu_button);
 			Controls.Remove(_SmallBasicProgram.quit_game_button);
 			_SmallBasicProgram.play_game = (Primitive)"True";
+			_SmallBasicProgram.pause = (Primitive)"False";
 		} else if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(GraphicsWindow.LastKey == (Primitive)"Space", _SmallBasicProgram.turbo_no > (Primitive)0), _SmallBasicProgram.turbo == (Primitive)"False"))) {
 			_SmallBasicProgram.turbo = (Primitive)"True";
 			if (Primitive.ConvertToBoolean(_SmallBasicProgram.turbo_no == (Primitive)3)) {

@@ -15,4 +15,24 @@ public class MenuTests
 		Assert.DoesNotContain("Loading...", Screen.Texts());
 		Assert.Equal(new[] { "Start Game", "High Scores", "How to Play", "Quit Game" }, Screen.Buttons());
 	}
+
+	[Fact]
+	public void HowToPlayLeavesNothingBehindAfterTheSpeedScreen()
+	{
+		Screen.Start();
+		Screen.Click("Start Game");
+		Screen.Click("Back");
+		Screen.Click("How to Play");
+		Assert.Contains("How To Play", Screen.Texts());
+		Assert.Contains("Press space bar to use Turbo Boost.", Screen.Texts());
+		Assert.Equal(new[] { "Back", "Start Game" }, Screen.Buttons());
+		Screen.Click("Back");
+		Assert.Equal(new[] { "Start Game", "High Scores", "How to Play", "Quit Game" }, Screen.Buttons());
+		Assert.DoesNotContain("How To Play", Screen.Texts());
+		Screen.Click("How to Play");
+		Screen.Click("Start Game");
+		Assert.Equal(new[] { "Back", "Start Game" }, Screen.Buttons());
+		Assert.DoesNotContain("How To Play", Screen.Texts());
+		Assert.Contains("Speed:", Screen.Texts());
+	}
 }
