@@ -29,4 +29,124 @@ public class RoundTests
 		Screen.Key(Keys.P);
 		Assert.Contains("Game Paused", Screen.Texts());
 	}
+
+	// Down, then Left two ticks later, then Up once the trails have passed: the computer runs into the player's new cell.
+	internal static void CrashTheComputer()
+	{
+		Screen.Tick(13);
+		Screen.Key(Keys.Down);
+		Screen.Tick(2);
+		Screen.Key(Keys.Left);
+		Screen.Tick(20);
+		Screen.Key(Keys.Up);
+		Screen.Tick(1);
+	}
+
+	private static int Turbos()
+	{
+		return Screen.Texts().Count(t => t == "I");
+	}
+
+	[Fact]
+	public void TrailsMoveTurnAndIgnoreAReversal()
+	{
+		StartRound();
+		Assert.Contains("Computer : 0", Screen.Texts());
+		Assert.Contains("You : 0", Screen.Texts());
+		Assert.Equal(3, Turbos());
+		Assert.Contains("Medium", Screen.Texts());
+		Screen.Tick(3);
+		Assert.Equal("Wall", Screen.Cell(770, 375));
+		Assert.Equal("Empty", Screen.Cell(760, 375));
+		Assert.Equal("Wall", Screen.Cell(230, 375));
+		Screen.Key(Keys.Up);
+		Screen.Tick(1);
+		Assert.Equal("Wall", Screen.Cell(770, 365));
+		Screen.Key(Keys.Down);
+		Screen.Tick(1);
+		Assert.Equal("Wall", Screen.Cell(770, 355));
+		Assert.Empty(Screen.Buttons());
+	}
+
+	[Fact]
+	public void TurboSpendsOneMarkAndDoublesTheStepsUntilNoneAreLeft()
+	{
+		StartRound();
+		Screen.Key(Keys.Space);
+		Screen.Key(Keys.Up);
+		Assert.Equal(2, Turbos());
+		Screen.Tick(1);
+		Assert.Equal("Wall", Screen.Cell(800, 355));
+		Screen.Tick(10);
+		Assert.Equal("Wall", Screen.Cell(800, 175));
+		Assert.Equal("Empty", Screen.Cell(800, 165));
+		Screen.Key(Keys.Space);
+		Screen.Key(Keys.Left);
+		Screen.Tick(11);
+		Screen.Key(Keys.Space);
+		Screen.Tick(11);
+		Assert.Equal(0, Turbos());
+		Assert.Equal("Wall", Screen.Cell(400, 175));
+		Screen.Key(Keys.Space);
+		Screen.Tick(1);
+		Assert.Equal("Wall", Screen.Cell(390, 175));
+		Assert.Equal("Empty", Screen.Cell(380, 175));
+		Assert.Contains("You : 0", Screen.Texts());
+		Assert.Contains("Computer : 0", Screen.Texts());
+	}
+
+	[Fact]
+	public void EachCrashCreditsItsSideAndMovesTheScoreByTheBonus()
+	{
+		StartRound();
+		Screen.Key(Keys.Up);
+		Screen.Tick(34);
+		Assert.Contains("Game Over", Screen.Texts());
+		Assert.Contains("Computer : 1", Screen.Texts());
+		Assert.Equal(new[] { "Play Again", "Quit Game", "Main Menu" }, Screen.Buttons());
+		Assert.Equal("-20", Screen.Field("score"));
+		Screen.Start();
+		Screen.Click("Start Game");
+		Screen.Mouse(650, 382);
+		Screen.Click("Start Game");
+		CrashTheComputer();
+		Assert.Contains("Game Over", Screen.Texts());
+		Assert.Contains("You : 1", Screen.Texts());
+		Assert.Contains("Computer : 0", Screen.Texts());
+		Assert.Equal("50", Screen.Field("score"));
+	}
+
+	[Fact]
+	public void PlayAgainKeepsTheScoresOnAFreshBoard()
+	{
+		StartRound();
+		Screen.Key(Keys.Up);
+		Screen.Tick(34);
+		Screen.Click("Play Again");
+		Assert.Contains("Computer : 1", Screen.Texts());
+		Assert.DoesNotContain("Game Over", Screen.Texts());
+		Assert.Empty(Screen.Buttons());
+		Assert.Equal("Empty", Screen.Cell(800, 365));
+		Assert.Equal("Wall", Screen.Cell(800, 375));
+		Screen.Tick(1);
+		Assert.Equal("Wall", Screen.Cell(790, 375));
+		Assert.Equal("Wall", Screen.Cell(210, 375));
+	}
+
+	[Fact]
+	public void MainMenuRebuildsTheBoardAtMedium()
+	{
+		Screen.Start();
+		Screen.Click("Start Game");
+		Screen.Mouse(650, 382);
+		Screen.Click("Start Game");
+		Screen.Tick(1);
+		Screen.Key(Keys.P);
+		Screen.Click("Main Menu");
+		Assert.Equal(new[] { "Start Game", "High Scores", "How to Play", "Quit Game" }, Screen.Buttons());
+		Assert.Equal("100", Screen.Field("speed"));
+		Assert.Contains("Medium", Screen.Texts());
+		Assert.DoesNotContain("Fast", Screen.Texts());
+		Assert.Equal("Empty", Screen.Cell(790, 375));
+	}
 }

@@ -1,6 +1,8 @@
 // Drives the game as _Main joins it, through the library replacement's own click, key and mouse paths,
 // and reads what the player sees.
+
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -62,13 +64,23 @@ internal static class Screen
 
 	internal static string Cell(int x, int y)
 	{
-		return Array.GetValue("Grid", x + ", " + y).ToString();
+		return Microsoft.SmallBasic.Library.Array.GetValue("Grid", x + ", " + y).ToString();
 	}
 
 	// A field of the program that nothing on screen shows.
 	internal static string Field(string name)
 	{
 		return typeof(_SmallBasicProgram).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null).ToString();
+	}
+
+	// A new working folder holding the scores file with these lines; returns the file's path.
+	internal static string ScoresFile(params string[] lines)
+	{
+		string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		Directory.CreateDirectory(Path.Combine(folder, "P:"));
+		System.Environment.CurrentDirectory = folder;
+		System.IO.File.WriteAllLines("P:/High Scores.docx", lines);
+		return Path.Combine(folder, "P:", "High Scores.docx");
 	}
 
 	internal static void Tick(int count)

@@ -1,0 +1,31 @@
+using System.Diagnostics;
+using System.Linq;
+using Xunit;
+
+public class QuitTests
+{
+	private static string[] Xdotool(string arguments)
+	{
+		var xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+		string[] lines = xdotool.StandardOutput.ReadToEnd().Split(new[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+		xdotool.WaitForExit();
+		return lines;
+	}
+
+	// The game as its own process on the same display: Escape is pressed in its window until it ends.
+	[Fact]
+	public void EscapeEndsTheGame()
+	{
+		// This process may have a window of the same title open already.
+		string[] before = Xdotool("search --name \"Tron Game\"");
+		var game = Process.Start(new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Game.exe") + "\"") { UseShellExecute = false });
+		for (int i = 0; i < 40 && !game.HasExited; i++) {
+			foreach (string window in Xdotool("search --name \"Tron Game\"").Except(before)) {
+				Xdotool("windowfocus --sync " + window + " key Escape");
+			}
+			game.WaitForExit(500);
+		}
+		Assert.True(game.HasExited);
+		Assert.Equal(0, game.ExitCode);
+	}
+}
