@@ -21,7 +21,7 @@ public class QuitTests
 		var game = Process.Start(new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Game.exe") + "\"") { UseShellExecute = false });
 		for (int i = 0; i < 40 && !game.HasExited; i++) {
 			foreach (string window in Xdotool("search --name \"Tron Game\"").Except(before)) {
-				Xdotool("windowfocus --sync " + window + " key Escape");
+				Xdotool("windowfocus " + window + " key Escape");
 			}
 			game.WaitForExit(500);
 		}
