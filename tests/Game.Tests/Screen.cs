@@ -1,6 +1,5 @@
 // Drives the game as _Main joins it, through the library replacement's own click, key and mouse paths,
 // and reads what the player sees.
-
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
