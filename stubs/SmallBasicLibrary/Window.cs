@@ -42,6 +42,9 @@ namespace Microsoft.SmallBasic.Library
 		internal static Window Instance
 		{
 			get {
+				if (instance != null) {
+					return instance;
+				}
 				lock (Opening) {
 					if (instance == null) {
 						var shown = new ManualResetEvent(false);
