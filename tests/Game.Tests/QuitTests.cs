@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Linq;
+using Microsoft.SmallBasic.Library;
 using Xunit;
 
 public class QuitTests
@@ -16,11 +17,13 @@ public class QuitTests
 	[Fact]
 	public void EscapeEndsTheGame()
 	{
-		// This process may have a window of the same title open already.
-		string[] before = Xdotool("search --name \"Tron Game\"");
+		// The title init gives the window; this process has a window of that title open already.
+		Screen.Start();
+		string title = Window.Ui(() => Window.Instance.Text);
+		string[] before = Xdotool("search --name \"" + title + "\"");
 		var game = Process.Start(new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Game.exe") + "\"") { UseShellExecute = false });
 		for (int i = 0; i < 40 && !game.HasExited; i++) {
-			foreach (string window in Xdotool("search --name \"Tron Game\"").Except(before)) {
+			foreach (string window in Xdotool("search --name \"" + title + "\"").Except(before)) {
 				Xdotool("windowfocus " + window + " key Escape");
 			}
 			game.WaitForExit(500);
