@@ -2,7 +2,7 @@ using Xunit;
 
 public class MenuTests
 {
-	private static readonly string[] TitleMenu = { "Start Game", "High Scores", "How to Play", "Quit Game" };
+	internal static readonly string[] TitleMenu = { "Start Game", "High Scores", "How to Play", "Quit Game" };
 
 	private static bool IsSpeed(string text)
 	{

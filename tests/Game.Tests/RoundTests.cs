@@ -4,11 +4,14 @@ using Xunit;
 
 public class RoundTests
 {
-	// From the title menu through the speed screen into a round, as a player starts one.
-	private static void StartRound()
+	// From the title menu through the speed screen into a round, as a player starts one; at Fast where asked.
+	internal static void StartRound(bool fast = false)
 	{
 		Screen.Start();
 		Screen.Click("Start Game");
+		if (fast) {
+			Screen.Mouse(650, 382);
+		}
 		Screen.Click("Start Game");
 	}
 
@@ -105,10 +108,7 @@ public class RoundTests
 		Assert.Contains("Computer : 1", Screen.Texts());
 		Assert.Equal(new[] { "Play Again", "Quit Game", "Main Menu" }, Screen.Buttons());
 		Assert.Equal("-20", Screen.Field("score"));
-		Screen.Start();
-		Screen.Click("Start Game");
-		Screen.Mouse(650, 382);
-		Screen.Click("Start Game");
+		StartRound(true);
 		CrashTheComputer();
 		Assert.Contains("Game Over", Screen.Texts());
 		Assert.Contains("You : 1", Screen.Texts());
@@ -136,14 +136,11 @@ public class RoundTests
 	[Fact]
 	public void MainMenuRebuildsTheBoardAtMedium()
 	{
-		Screen.Start();
-		Screen.Click("Start Game");
-		Screen.Mouse(650, 382);
-		Screen.Click("Start Game");
+		StartRound(true);
 		Screen.Tick(1);
 		Screen.Key(Keys.P);
 		Screen.Click("Main Menu");
-		Assert.Equal(new[] { "Start Game", "High Scores", "How to Play", "Quit Game" }, Screen.Buttons());
+		Assert.Equal(MenuTests.TitleMenu, Screen.Buttons());
 		Assert.Equal("100", Screen.Field("speed"));
 		Assert.Contains("Medium", Screen.Texts());
 		Assert.DoesNotContain("Fast", Screen.Texts());

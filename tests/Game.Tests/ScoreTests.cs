@@ -26,7 +26,7 @@ public class ScoreTests
 		Assert.Equal(new[] { "Reset Scores", "Back", "Submit Score" }, Screen.Buttons());
 		Screen.Click("Back");
 		Assert.Empty(Rows());
-		Assert.Equal(new[] { "Start Game", "High Scores", "How to Play", "Quit Game" }, Screen.Buttons());
+		Assert.Equal(MenuTests.TitleMenu, Screen.Buttons());
 	}
 
 	[Fact]
@@ -45,9 +45,7 @@ public class ScoreTests
 	public void SubmitInsertsAtItsRankAndCancelOrALowScoreChangesNothing()
 	{
 		string file = Screen.ScoresFile(Stored);
-		Screen.Start();
-		Screen.Click("Start Game");
-		Screen.Click("Start Game");
+		RoundTests.StartRound();
 		RoundTests.CrashTheComputer();
 		Screen.Click("Main Menu");
 		Screen.Click("High Scores");
