@@ -359,6 +359,11 @@ internal sealed class _SmallBasicProgram
 		_SmallBasicProgram.fast_opacity = (Primitive)0;
 		_SmallBasicProgram.extreme_opacity = (Primitive)0;
 		_SmallBasicProgram.difficulty_bonus = (Primitive)20;
+		_SmallBasicProgram.speed = (Primitive)100;
+		Shapes.HideShape(_SmallBasicProgram.speed_slow);
+		Shapes.ShowShape(_SmallBasicProgram.speed_medium);
+		Shapes.HideShape(_SmallBasicProgram.speed_fast);
+		Shapes.HideShape(_SmallBasicProgram.speed_extreme);
 		_SmallBasicProgram.main_menu_button_2 = Controls.AddButton((Primitive)"Back", (Primitive)10, (Primitive)10);
 		GraphicsWindow.BrushColor = (Primitive)"Yellow";
 		_SmallBasicProgram.speed_text = Shapes.AddText((Primitive)"Speed:");
@@ -834,6 +839,7 @@ internal sealed class _SmallBasicProgram
 			_SmallBasicProgram.turbo = (Primitive)"False";
 			_SmallBasicProgram.turbo_timer = (Primitive)10;
 			_SmallBasicProgram.turbo_no -= (Primitive)1;
+			_SmallBasicProgram.turbo_run = (Primitive)1;
 		} else {
 			_SmallBasicProgram.turbo = (Primitive)"False";
 			_SmallBasicProgram.turbo_run = (Primitive)1;
@@ -849,7 +855,7 @@ internal sealed class _SmallBasicProgram
 			}
 		}
 		// turbo_run is 1 normally and 2 under turbo. It counts down to 0 here, which is why the
-		// first branch above sets it fresh every tick.
+		// branches above set it fresh every tick.
 		while (Primitive.ConvertToBoolean(_SmallBasicProgram.turbo_run > (Primitive)0)) {
 			_SmallBasicProgram.move_no += (Primitive)1;
 			if (Primitive.ConvertToBoolean(_SmallBasicProgram.direction == (Primitive)"Up")) {

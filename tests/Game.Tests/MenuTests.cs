@@ -28,6 +28,11 @@ public class MenuTests
 	{
 		Screen.Start();
 		Screen.Click("Start Game");
+		// A choice left by going Back doesn't outlast the screen.
+		Screen.Mouse(650, 382);
+		Screen.Click("Back");
+		Screen.Click("Start Game");
+		Assert.Equal("100", Screen.Field("speed"));
 		var texts = Screen.Texts();
 		Assert.Contains("Speed:", texts);
 		Assert.Contains("<", texts);

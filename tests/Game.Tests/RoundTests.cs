@@ -80,20 +80,21 @@ public class RoundTests
 		Assert.Equal(2, Turbos());
 		Screen.Tick(1);
 		Assert.Equal("Wall", Screen.Cell(800, 355));
+		// Nine more boosted ticks, then the tick that ends the boost takes one step.
 		Screen.Tick(10);
-		Assert.Equal("Wall", Screen.Cell(800, 175));
-		Assert.Equal("Empty", Screen.Cell(800, 165));
+		Assert.Equal("Wall", Screen.Cell(800, 165));
+		Assert.Equal("Empty", Screen.Cell(800, 155));
 		Screen.Key(Keys.Space);
 		Screen.Key(Keys.Left);
 		Screen.Tick(11);
 		Screen.Key(Keys.Space);
 		Screen.Tick(11);
 		Assert.Equal(0, Turbos());
-		Assert.Equal("Wall", Screen.Cell(400, 175));
+		Assert.Equal("Wall", Screen.Cell(380, 165));
 		Screen.Key(Keys.Space);
 		Screen.Tick(1);
-		Assert.Equal("Wall", Screen.Cell(390, 175));
-		Assert.Equal("Empty", Screen.Cell(380, 175));
+		Assert.Equal("Wall", Screen.Cell(370, 165));
+		Assert.Equal("Empty", Screen.Cell(360, 165));
 		Assert.Contains("You : 0", Screen.Texts());
 		Assert.Contains("Computer : 0", Screen.Texts());
 	}
