@@ -939,6 +939,9 @@ internal sealed class _SmallBasicProgram
 		if (Primitive.ConvertToBoolean(Array.GetValue((Primitive)"Grid", _SmallBasicProgram.player_x + (Primitive)", " + _SmallBasicProgram.player_y) != (Primitive)"Empty")) {
 			_SmallBasicProgram.player_crashed = (Primitive)"True";
 			_SmallBasicProgram.game_over();
+			// The crash ends the player's steps for this tick, so a turbo's second step can't end
+			// the round again.
+			_SmallBasicProgram.turbo_run = (Primitive)0;
 		}
 	}
 	

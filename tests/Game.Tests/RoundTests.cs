@@ -115,6 +115,15 @@ public class RoundTests
 		Assert.Contains("You : 1", Screen.Texts());
 		Assert.Contains("Computer : 0", Screen.Texts());
 		Assert.Equal("50", Screen.Field("score"));
+		// Into the border on the first of a boosted tick's two steps: one crash, one panel.
+		StartRound();
+		Screen.Key(Keys.Up);
+		Screen.Tick(21);
+		Screen.Key(Keys.Space);
+		Screen.Tick(7);
+		Assert.Contains("Computer : 1", Screen.Texts());
+		Assert.Equal(new[] { "Play Again", "Quit Game", "Main Menu" }, Screen.Buttons());
+		Assert.Equal("-20", Screen.Field("score"));
 	}
 
 	[Fact]
