@@ -289,30 +289,11 @@ internal sealed class _SmallBasicProgram
 		GraphicsWindow.PenColor = (Primitive)"DimGray";
 		GraphicsWindow.PenWidth = (Primitive)1 / (Primitive)6;
 		_SmallBasicProgram.t = (Primitive)45;
-		// This loop has the shape of a counted loop with step 10. Rows run from y = 45 to 735
-		// (gw_height − 10) and columns from x = 10 to 990, and each cell is drawn and keyed "x, y"
-		// as "Empty".
-		while (true) {
-			Primitive objA = _SmallBasicProgram.t;
-			Primitive objB = _SmallBasicProgram.gw_height - (Primitive)10;
-			if (Primitive.ConvertToBoolean(((Primitive)10 < (Primitive)0))) {
-				if (!Primitive.ConvertToBoolean((objA >= objB))) {
-					break;
-				}
-			} else if (!Primitive.ConvertToBoolean((objA <= objB))) {
-				break;
-			}
+		// Rows run from y = 45 to 735 (gw_height − 10) and columns from x = 10 to 990, in steps of
+		// 10, and each cell is drawn and keyed "x, y" as "Empty".
+		while (Primitive.ConvertToBoolean(_SmallBasicProgram.t <= _SmallBasicProgram.gw_height - (Primitive)10)) {
 			_SmallBasicProgram.i = (Primitive)10;
-			while (true) {
-				Primitive objA2 = _SmallBasicProgram.i;
-				Primitive objB2 = _SmallBasicProgram.gw_width - (Primitive)10;
-				if (Primitive.ConvertToBoolean(((Primitive)10 < (Primitive)0))) {
-					if (!Primitive.ConvertToBoolean((objA2 >= objB2))) {
-						break;
-					}
-				} else if (!Primitive.ConvertToBoolean((objA2 <= objB2))) {
-					break;
-				}
+			while (Primitive.ConvertToBoolean(_SmallBasicProgram.i <= _SmallBasicProgram.gw_width - (Primitive)10)) {
 				GraphicsWindow.DrawRectangle(_SmallBasicProgram.i, _SmallBasicProgram.t, (Primitive)10, (Primitive)10);
 				// Keys must match the format built in play, computer and crash checks exactly: x,
 				// a comma and a space, then y.
@@ -796,21 +777,12 @@ internal sealed class _SmallBasicProgram
 					// is copied before it is overwritten. The old rank 10 is dropped. Example:
 					// inserting at rank 3 moves 9→10, 8→9, …, 3→4.
 					_SmallBasicProgram.t = (Primitive)9;
-					while (true) {
-						Primitive objA = _SmallBasicProgram.t;
-						Primitive objB = _SmallBasicProgram.i;
-						if (Primitive.ConvertToBoolean((-(Primitive)1 < (Primitive)0))) {
-							if (!Primitive.ConvertToBoolean((objA >= objB))) {
-								break;
-							}
-						} else if (!Primitive.ConvertToBoolean((objA <= objB))) {
-							break;
-						}
+					while (Primitive.ConvertToBoolean(_SmallBasicProgram.t >= _SmallBasicProgram.i)) {
 						_SmallBasicProgram.move_score = File.ReadLine(_SmallBasicProgram.high_score_file, _SmallBasicProgram.t);
 						File.WriteLine(_SmallBasicProgram.high_score_file, _SmallBasicProgram.t + (Primitive)1, _SmallBasicProgram.move_score);
 						_SmallBasicProgram.move_score = File.ReadLine(_SmallBasicProgram.high_score_file, _SmallBasicProgram.t + (Primitive)10);
 						File.WriteLine(_SmallBasicProgram.high_score_file, _SmallBasicProgram.t + (Primitive)11, _SmallBasicProgram.move_score);
-						_SmallBasicProgram.t += -(Primitive)1;
+						_SmallBasicProgram.t -= (Primitive)1;
 					}
 				}
 				// Display lines 1–10 hold "name .... score", and lines 11–20 hold the bare number
@@ -1079,27 +1051,9 @@ internal sealed class _SmallBasicProgram
 		GraphicsWindow.PenColor = (Primitive)"DimGray";
 		GraphicsWindow.PenWidth = (Primitive)1 / (Primitive)6;
 		_SmallBasicProgram.t = (Primitive)45;
-		while (true) {
-			Primitive objA = _SmallBasicProgram.t;
-			Primitive objB = _SmallBasicProgram.gw_height - (Primitive)10;
-			if (Primitive.ConvertToBoolean(((Primitive)10 < (Primitive)0))) {
-				if (!Primitive.ConvertToBoolean((objA >= objB))) {
-					break;
-				}
-			} else if (!Primitive.ConvertToBoolean((objA <= objB))) {
-				break;
-			}
+		while (Primitive.ConvertToBoolean(_SmallBasicProgram.t <= _SmallBasicProgram.gw_height - (Primitive)10)) {
 			_SmallBasicProgram.i = (Primitive)10;
-			while (true) {
-				Primitive objA2 = _SmallBasicProgram.i;
-				Primitive objB2 = _SmallBasicProgram.gw_width - (Primitive)10;
-				if (Primitive.ConvertToBoolean(((Primitive)10 < (Primitive)0))) {
-					if (!Primitive.ConvertToBoolean((objA2 >= objB2))) {
-						break;
-					}
-				} else if (!Primitive.ConvertToBoolean((objA2 <= objB2))) {
-					break;
-				}
+			while (Primitive.ConvertToBoolean(_SmallBasicProgram.i <= _SmallBasicProgram.gw_width - (Primitive)10)) {
 				GraphicsWindow.DrawRectangle(_SmallBasicProgram.i, _SmallBasicProgram.t, (Primitive)10, (Primitive)10);
 				Array.SetValue((Primitive)"Grid", _SmallBasicProgram.i + (Primitive)", " + _SmallBasicProgram.t, (Primitive)"Empty");
 				_SmallBasicProgram.i += (Primitive)10;
