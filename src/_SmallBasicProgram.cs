@@ -176,9 +176,9 @@ internal sealed class _SmallBasicProgram
 		_SmallBasicProgram.startmenu();
 		// Handlers are attached only after the board and menu exist, so no click or key can act on
 		// shapes that have not been created yet.
-		GraphicsWindow.KeyDown += (SmallBasicCallback)_SmallBasicProgram.change_key;
-		Controls.ButtonClicked += (SmallBasicCallback)_SmallBasicProgram.start_game;
-		GraphicsWindow.MouseUp += (SmallBasicCallback)_SmallBasicProgram.change_speed;
+		GraphicsWindow.KeyDown += _SmallBasicProgram.change_key;
+		Controls.ButtonClicked += _SmallBasicProgram.start_game;
+		GraphicsWindow.MouseUp += _SmallBasicProgram.change_speed;
 		// The outer loop polls every 10 ms. The inner loop calls play back to back while a round
 		// runs, and play does its own speed delay.
 		while (true) {
