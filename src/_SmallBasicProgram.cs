@@ -176,8 +176,8 @@ internal sealed class _SmallBasicProgram
 		_SmallBasicProgram.startmenu();
 		// Handlers are attached only after the board and menu exist, so no click or key can act on
 		// shapes that have not been created yet.
-		GraphicsWindow.KeyDown += _SmallBasicProgram.change_key;
-		Controls.ButtonClicked += _SmallBasicProgram.start_game;
+		GraphicsWindow.KeyDown += _SmallBasicProgram.key_down;
+		Controls.ButtonClicked += _SmallBasicProgram.button_clicked;
 		GraphicsWindow.MouseUp += _SmallBasicProgram.change_speed;
 		// The outer loop polls every 10 ms. The inner loop calls play back to back while a round
 		// runs, and play does its own speed delay.
@@ -372,7 +372,7 @@ internal sealed class _SmallBasicProgram
 		_SmallBasicProgram.start_game_button2 = Controls.AddButton((Primitive)"Start Game", _SmallBasicProgram.gw_width / (Primitive)2 - (Primitive)50, _SmallBasicProgram.gw_height / (Primitive)2 + (Primitive)60);
 	}
 	
-	internal static void start_game()
+	internal static void button_clicked()
 	{
 		if (Primitive.ConvertToBoolean(Controls.LastClickedButton == _SmallBasicProgram.start_game_button2)) {
 			_SmallBasicProgram.play_game = (Primitive)"True";
@@ -575,7 +575,7 @@ internal sealed class _SmallBasicProgram
 		}
 	}
 	
-	internal static void change_key()
+	internal static void key_down()
 	{
 		// Arrow keys only release the start lock here. The actual turn is read from LastKey in
 		// play.

@@ -20,8 +20,8 @@ internal static class Screen
 		_SmallBasicProgram.init();
 		_SmallBasicProgram.startmenu();
 		if (!joined) {
-			GraphicsWindow.KeyDown += _SmallBasicProgram.change_key;
-			Controls.ButtonClicked += _SmallBasicProgram.start_game;
+			GraphicsWindow.KeyDown += _SmallBasicProgram.key_down;
+			Controls.ButtonClicked += _SmallBasicProgram.button_clicked;
 			GraphicsWindow.MouseUp += _SmallBasicProgram.change_speed;
 			joined = true;
 		}
