@@ -943,11 +943,11 @@ internal sealed class _SmallBasicProgram
 			_SmallBasicProgram.score_comp += (Primitive)1;
 			// A crash costs the current difficulty bonus and a computer crash earns it. Score is
 			// not clamped, so it can go below zero.
-			_SmallBasicProgram.score -= (Primitive)1 * _SmallBasicProgram.difficulty_bonus;
+			_SmallBasicProgram.score -= _SmallBasicProgram.difficulty_bonus;
 			_SmallBasicProgram.player_crashed = (Primitive)"False";
 		} else if (Primitive.ConvertToBoolean(_SmallBasicProgram.computer_crashed == (Primitive)"True")) {
 			_SmallBasicProgram.score_player += (Primitive)1;
-			_SmallBasicProgram.score += (Primitive)1 * _SmallBasicProgram.difficulty_bonus;
+			_SmallBasicProgram.score += _SmallBasicProgram.difficulty_bonus;
 			_SmallBasicProgram.computer_crashed = (Primitive)"False";
 		}
 		GraphicsWindow.BrushColor = (Primitive)"Yellow";
